@@ -1,0 +1,3 @@
+public class GameConstants {
+	public const string remove_Ads_Preference_Tag = "RemoveAds";
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class TargetObjectives : MonoBehaviour {
+	public bool isTargetAchieved;
+	
+	void Update () {
+		if(GetComponent<HudCameraScript>().endPosition)
+		{
+			isTargetAchieved = true;
+		}
+	}
+}
