@@ -268,6 +268,10 @@ float timebarOffsetx =0;
 				BtnFunctions(hit);		
 			}
 			
+			if(Input.GetMouseButtonUp(0) && isPause && hit.collider.gameObject == pauseResumeButton.gameObject){
+				resumeFunction();
+			}
+			
 			if(Input.GetMouseButtonDown(0) && !isPause){
 				
 			}
@@ -824,6 +828,7 @@ float timebarOffsetx =0;
 	}
 	
 	public void showNextObjective(){
+		iTween.MoveTo(objectiveDialog,iTween.Hash("y", objectiveDialog.transform.position.y +5,"easeType", iTween.EaseType.easeOutBack,"loopType", iTween.LoopType.none,"time",1f,"oncomplete","hideNextObjective","oncompletetarget",gameObject));
 	}
 	
 	public void hideNextObjective()
