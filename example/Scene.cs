@@ -6,7 +6,7 @@ using UnityEngine;
 // The host's part, as the engine would do it: a level's objects as its scene holds them, the frames, and typed commands.
 public class Scene {
 	public HudCameraScript hud;
-	public Dictionary<string, GameObject> buttons = new Dictionary<string, GameObject>();
+	Dictionary<string, GameObject> buttons = new Dictionary<string, GameObject>();
 	List<GameObject> watched = new List<GameObject>();
 
 	public Scene(int level, int truck, string levelName = null) {
