@@ -167,8 +167,8 @@ public class Scene {
 		AudioSource[] sources = h.Truck.GetComponents<AudioSource>();
 		string s = string.Format("time {0:0.00} bar {1:0.000} lives{2} earning {3} ads stopped {4}\n", h.mytime, h.timeBar.transform.localScale.x, h.lifesNumber.GetComponent<TextMesh>().text, h.earning, AdMob.stopped)
 			+ string.Format("direction {0} speed {1} brake {2} nitro {3} pitch {4:0.00}\n", h.direction, v.hudSpeed, v.hudBrake, v.hudNitro, h.Truck.audio.pitch)
-			+ string.Format("paused {0} kinematic {1} follow camera {2} vehicle GUI {3} inside camera {4} lights {5} progress playing {6} game over {7}\n", h.isPause, h.Truck.rigidbody.isKinematic,
-				h.OutSideCamera.GetComponent<SmoothFollowCSharp>().enabled, h.Truck.GetComponent<VehicleGUI>().enabled, h.insideCamera, h.SelectedTruckLights.activeSelf ? "on" : "off", h.progressBar.animation.isPlaying, h.gameOver)
+			+ string.Format("paused {0} kinematic {1} follow camera {2} vehicle GUI {3} inside camera {4} lights {5} progress playing {6} game over {7} {8}\n", h.isPause, h.Truck.rigidbody.isKinematic,
+				h.OutSideCamera.GetComponent<SmoothFollowCSharp>().enabled, h.Truck.GetComponent<VehicleGUI>().enabled, h.insideCamera, h.SelectedTruckLights.activeSelf ? "on" : "off", h.progressBar.animation.isPlaying, h.gameOver, PlayerPrefs.GetString("GameOver"))
 			+ string.Format("objectives: start {0} gas {1} repair {2} sleep {3} end {4} target {5}\n", h.startPosition, h.gasStation, h.repairShop, h.sleepStation, h.endPosition, h.tObjectives.isTargetAchieved)
 			+ "sprites: " + string.Join(" ", new[] { "race", "break", "nitro", "gear", "light" }.Select(b => b + " " + Name(buttons[b])))
 			+ string.Format(" | dialog {0} \"{1}\" y {2:0.00} | strip {3} x {4:0.00} | checklist y {5:0.00}\n", Name(h.objectiveDialog), h.objectiveText.GetComponent<TextMesh>().text,
