@@ -143,10 +143,10 @@ public class JobTests {
 		Assert.Equal("GasStation", SpriteOf(hud.objectiveDialog));
 		Assert.Equal(5, hud.objectiveDialog.transform.position.y);
 		Run("frames 240");
-		Assert.Equal(5, hud.checkListDialog.transform.position.y);
+		Assert.Equal(0, hud.checkListDialog.transform.position.y);
 		Run("frames 300");
 		Assert.Equal(0, hud.objectiveDialog.transform.position.y);
-		Assert.Equal(-5, hud.checkListDialog.transform.position.y);
+		Assert.Equal(-10, hud.checkListDialog.transform.position.y);
 		Assert.Equal("objective", SpriteOf(hud.objectiveDialog));
 		Assert.Equal("Current Objective Achieved", hud.objectiveText.GetComponent<TextMesh>().text);
 	}

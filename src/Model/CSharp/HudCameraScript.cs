@@ -146,6 +146,7 @@ float timebarOffsetx =0;
         totalTime = mytime;
 		
 		timeBarValue = timeBar.transform.localScale.x;
+		checkListDialogOldPosition = checkListDialog.transform.position;
 		Debug.Log("Time Bar value "+ timeBarValue);
 		
 		consumeLifeFlag = true;
