@@ -390,8 +390,6 @@ float timebarOffsetx =0;
 			lapsetime = totalTime - mytime;
 			
 		
-		float value = (mytime/totalTime);
-		float dest = value-0.86625f;
 		if(!gameOver){
 			timeBarValue = (mytime-Time.deltaTime)/totalTime;
 			
@@ -483,7 +481,6 @@ float timebarOffsetx =0;
 	
 	public void animateTruck(){
 		
-		int currentLevel = PlayerPrefs.GetInt("Level");
 		OutSideCamera.SetActive(false);
 		insideView.SetActive(false);
 		outsideView.SetActive(false);
@@ -504,7 +501,6 @@ float timebarOffsetx =0;
 	
 	public void animate2Truck(){
 		
-		int currentLevel = PlayerPrefs.GetInt("Level");
 		OutSideCamera.SetActive(false);
 		insideView.SetActive(false);
 		outsideView.SetActive(false);
