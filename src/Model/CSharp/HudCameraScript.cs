@@ -60,7 +60,7 @@ public class HudCameraScript : MonoBehaviour {
 	//Class Variables
 	public bool isPause, gameOver;
 	public bool startPosition,endPosition,gasStation,repairShop, sleepStation;
-	int isListOn =0;
+	int isLightOff =0;
 	public bool insideCamera =true;
 	public float lapsetime, mytime, timeBarValue,totalTime;
 	public int lifes, earning;
@@ -694,17 +694,17 @@ float timebarOffsetx =0;
 	public void lightFunction()
 	{
 		playLightSound();
-		if(isListOn == 1)
+		if(isLightOff == 1)
 		{
 			lightButton.GetComponent<SpriteRenderer>().sprite = (Sprite)Resources.Load("2D/GamePlay/gameplay_image_headlights_1",typeof(Sprite));
 			SelectedTruckLights.SetActive(true);
-			isListOn = 0;
+			isLightOff = 0;
 		}
 		else
 		{
 			lightButton.GetComponent<SpriteRenderer>().sprite =(Sprite)Resources.Load("2D/GamePlay/gameplay_image_headlights_1h",typeof(Sprite));
 			SelectedTruckLights.SetActive(false);
-			isListOn = 1;
+			isLightOff = 1;
 		}
 	}
 	
