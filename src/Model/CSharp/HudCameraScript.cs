@@ -115,7 +115,7 @@ float timebarOffsetx =0;
 
 	private bool loadNextLevelAfterDelay = false;
 	private double delayTimer = 0;
-	private bool outSideCamera;
+	private bool outSideCameraActive;
 
 	void Awake() {
         // creating instances
@@ -461,14 +461,14 @@ float timebarOffsetx =0;
 	{
 		Debug.Log("Start Animation of Truck");
 		startTimer.StartTimer();
-		outSideCamera = OutSideCamera.activeSelf;
+		outSideCameraActive = OutSideCamera.activeSelf;
 		enableStartObjects(false);
 	}
 	
 	public void enableStartObjects(bool enable)
 	{
 		Truck.SetActive(enable);
-		if(outSideCamera)
+		if(outSideCameraActive)
 		{
 			OutSideCamera.SetActive(enable);
 		}
